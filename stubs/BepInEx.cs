@@ -1,4 +1,4 @@
-// Stand-in for the BepInEx plug-in loader, which can't be had here: only the members the plug-in uses.
+// Stand-in for the BepInEx plug-in loader: only the members the plug-in uses.
 using System;
 using System.IO;
 using System.Reflection;
@@ -10,11 +10,7 @@ namespace BepInEx
 {
     public sealed class BepInPlugin(string GUID, string Name, string Version) : Attribute
     {
-        public string GUID { get; } = GUID;
-
-        public string Name { get; } = Name;
-
-        public string Version { get; } = Version;
+        public readonly string GUID = GUID, Name = Name, Version = Version;
     }
 
     public abstract class BaseUnityPlugin : MonoBehaviour
@@ -41,17 +37,16 @@ namespace BepInEx.Configuration
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)
         {
             string current = "";
-            foreach (string raw in File.Exists(path) ? File.ReadAllLines(path) : [])
+            foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : [])
             {
-                string line = raw.Trim();
-                int equals = line.IndexOf('=');
-                if (line.StartsWith('[') && line.EndsWith(']'))
+                string[] pair = line.Split('=', 2, StringSplitOptions.TrimEntries);
+                if (line.TrimStart().StartsWith('['))
                 {
-                    current = line[1..^1].Trim();
+                    current = line.Trim(' ', '\t', '[', ']');
                 }
-                else if (current == section && equals > 0 && line[..equals].Trim() == key)
+                else if (current == section && pair.Length == 2 && pair[0] == key)
                 {
-                    return new ConfigEntry<T>((T)Convert.ChangeType(line[(equals + 1)..].Trim(), typeof(T)));
+                    return new ConfigEntry<T>((T)Convert.ChangeType(pair[1], typeof(T)));
                 }
             }
             return new ConfigEntry<T>(defaultValue);

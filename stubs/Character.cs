@@ -1,4 +1,4 @@
-// Stand-in for the game's Character, which can't be had here: only the slippery-ground test the plug-in patches.
+// Stand-in for the game's Character: only the slippery-ground test the plug-in patches.
 using UnityEngine;
 
 public class Character

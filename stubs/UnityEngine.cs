@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, which can't be had here: only the members the plug-in and Character use.
+// Stand-in for Unity's engine: only the members the plug-in and Character use.
 using System.Reflection;
 
 namespace UnityEngine

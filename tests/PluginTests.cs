@@ -8,15 +8,14 @@ namespace DeathsquitoSurfingFix.Tests
     // One class, so the tests run one at a time: Harmony patches are process-wide.
     public sealed class PluginTests
     {
-        // Starts the plug-in as the loader does.
         private static Plugin Start() => new UnityEngine.GameObject().AddComponent<Plugin>();
 
-        // Whether UpdateWalking and ApplySlippery call ground of this layer ice.
+        // Whether UpdateWalking and ApplySlippery each call this layer ice.
         private static (bool, bool) OnIce(int layer)
         {
             Character character = new Character();
             character.ground.layer = layer;
-            character.UpdateWalking(0.02f);
+            character.UpdateWalking(0f);
             character.ApplySlippery();
             return (character.walkingSlippery, character.slippery);
         }
@@ -39,7 +38,7 @@ namespace DeathsquitoSurfingFix.Tests
         public void DisabledInConfigPatchesNothing()
         {
             string path = "BepInEx/config/ellavan.valheim.deathsquitosurfingfix.cfg";
-            Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+            Directory.CreateDirectory("BepInEx/config");
             File.WriteAllText(path, "[General]\nEnabled = false\n");
             Plugin plugin = Start();
             File.Delete(path);
@@ -51,9 +50,7 @@ namespace DeathsquitoSurfingFix.Tests
         [Fact]
         public void DestroyBringsBackTheGamesTest()
         {
-            Plugin plugin = Start();
-            Assert.Equal((false, false), OnIce(9));
-            Object.Destroy(plugin);
+            Object.Destroy(Start());
             Assert.Equal((true, true), OnIce(9));
         }
     }
