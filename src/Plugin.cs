@@ -5,7 +5,7 @@ using HarmonyLib;
 
 namespace DeathsquitoSurfingFix
 {
-    [BepInPlugin("ellavan.valheim.deathsquitosurfingfix", "Deathsquito Surfing Fix", "1.0.0")]
+    [BepInPlugin("ellavan.valheim.deathsquitosurfingfix", "Deathsquito Surfing Fix", Version)]
     public sealed class Plugin : BaseUnityPlugin
     {
         internal const string Version = "1.0.0";
