@@ -18,7 +18,7 @@ namespace DeathsquitoSurfingFix
         private static readonly MethodInfo Bit = AccessTools.Method(typeof(SlipperyLayerFix), nameof(LayerBit));
 
         /// <summary>
-        /// Returning false skips both target methods entirely.
+        /// Returning false leaves both target methods unpatched.
         /// </summary>
         private static bool Prepare() => Plugin.Enabled.Value;
 
